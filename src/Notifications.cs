@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Notifications : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}
