@@ -46,7 +46,7 @@ public class Money : MonoBehaviour
                 // after the next coin.
                 if(PlayerPrefs.GetInt("Coins") >= 250 && PlayerPrefs.GetInt("AcceptAchievement250") != 1)
                 {
-                    if (UM_GameService.SignInClient.PlayerInfo.State == UM_PlayerState.SIGNED_IN)
+                    if (UM_GameService.SignInClient.PlayerInfo.State == UM_PlayerState.SignedIn)
                     {
                         string aId = "ACHIEVEMENT_ID_250";
                         UM_GameService.AchievementsClient.Unlock(aId, result =>
@@ -60,7 +60,7 @@ public class Money : MonoBehaviour
                 }
                 else if (PlayerPrefs.GetInt("Coins") >= 500 && PlayerPrefs.GetInt("AcceptAchievement500") != 1)
                 {
-                    if (UM_GameService.SignInClient.PlayerInfo.State == UM_PlayerState.SIGNED_IN)
+                    if (UM_GameService.SignInClient.PlayerInfo.State == UM_PlayerState.SignedIn)
                     {
                         string aId = "ACHIEVEMENT_ID_500";
                         UM_GameService.AchievementsClient.Unlock(aId, result =>

@@ -3,7 +3,6 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
-using TMPro;
 
 public class PlayerController : MonoBehaviour
 {
