@@ -31,7 +31,8 @@ namespace UnityEngine
         /// <summary>True once the game called Application.Quit.</summary>
         public static bool QuitRequested { get { return quit; } }
 
-        internal static void Show(string line) { Output?.WriteLine(line); }
+        // Building a scene or a copy is not a visible change.
+        internal static void Show(string line) { if (building == 0) Output?.WriteLine(line); }
 
         public static void RegisterScene(string name, int buildIndex, Action build) { scenes[name] = (buildIndex, build); }
         public static void RegisterPrefab(string path, Object prefab) { prefabs[path] = prefab; }
@@ -58,7 +59,13 @@ namespace UnityEngine
             for (int i = 0, n = (int)Math.Round(seconds * 60f); i < n && !quit; i++) Frame(1f / 60f);
         }
 
-        public static IDisposable Building() { building++; return new EndBuilding(); }
+        /// <summary>A live object of that name, an active one first (the host's lookup for taps).</summary>
+        public static GameObject Find(string name)
+        {
+            return objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? objects.FirstOrDefault(o => o.name == name);
+        }
+
+        internal static IDisposable Building() { building++; return new EndBuilding(); }
         class EndBuilding : IDisposable { public void Dispose() { if (--building == 0) AwakePending(); } }
 
         internal static void Register(MonoBehaviour mb)
