@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as the example does, with the prefs a test gives, and taps as it does.</summary>
+static class Game
+{
+    public static void Launch(params (string key, object value)[] prefs)
+    {
+        EngineHost.Reset();
+        PlayerPrefs.FilePath = null;
+        Auth.GoodAuth = false;
+        Menu.NoOtnimCrystals = false;
+        foreach (var (key, value) in prefs) Set(key, value);
+        Scenes.Register();
+        EngineHost.Start("Start");
+        EngineHost.Run(2f);
+    }
+
+    public static void Set(string key, object value)
+    {
+        if (value is float f) PlayerPrefs.SetFloat(key, f); else PlayerPrefs.SetInt(key, (int)value);
+    }
+
+    /// <summary>A launch past the first-time windows, with the level started and the run-up over.</summary>
+    public static PlayerController StartLevel(int level, params (string key, object value)[] prefs)
+    {
+        var all = new List<(string, object)> { ("FirstOpenedWindow", 1), ("ShowTutorial", 1), ("TutorialForInGame", 1) };
+        all.AddRange(prefs);
+        Launch(all.ToArray());
+        Tap("Canvas.PlaySelectedGame", level.ToString());
+        Run(6f);
+        return Player;
+    }
+
+    public static void Tap(string command, string arg = null)
+    {
+        string error = Program.Tap(command, arg);
+        Assert.True(error == null, error);
+    }
+
+    public static void Run(float seconds) { EngineHost.Run(seconds); }
+
+    /// <summary>Runs until the condition holds, at most that long.</summary>
+    public static void RunUntil(Func<bool> condition, float seconds = 30f)
+    {
+        for (int i = 0; i < seconds * 60 && !condition(); i++) EngineHost.Frame(1f / 60f);
+        Assert.True(condition(), "not reached in " + seconds + " s");
+    }
+
+    public static GameObject Obj(string name) { return EngineHost.Find(name); }
+    public static T Get<T>(string name) where T : class { return Obj(name).GetComponent<T>(); }
+    public static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
+    public static bool Shown(string name) { GameObject go = Obj(name); return go != null && go.activeInHierarchy; }
+    public static bool Anim(string name, string state) { return Get<Animator>(name).GetCurrentAnimatorStateInfo(0).IsName(state); }
+    public static int Int(string key) { return PlayerPrefs.GetInt(key); }
+    public static PlayerController Player { get { return Get<PlayerController>("Player"); } }
+    public static Vector3 PlayerAt { get { return Obj("Player").transform.position; } }
+
+    /// <summary>Puts the cube at a point of the level, heading as the road goes there.</summary>
+    public static void Place(float x, float y, float angle = 0f)
+    {
+        Transform t = Obj("Player").transform;
+        t.position = new Vector3(x, y, 0);
+        t.eulerAngles = new Vector3(0, 0, angle);
+    }
+}
