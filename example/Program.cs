@@ -58,7 +58,8 @@ public static class Program
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m != null)
             {
-                m.Invoke(c, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
+                try { m.Invoke(c, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) }); }
+                catch (TargetInvocationException e) { EngineHost.LogException(e.InnerException); }
                 return true;
             }
             FieldInfo f = c.GetType().GetField(member);

@@ -295,6 +295,7 @@ public static class Scenes
             spec.NameSkin = "Skin" + i;
             spec.Skin = Spr("Skin" + i);
             spec.BonusLifes = i;
+            spec.MaxAngleRotationToWall = 40f;
             spec.SoundMotor = Clip("SoundMotor" + i, 2);
             pc.AllSpecSkins[i] = spec;
         }

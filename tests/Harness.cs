@@ -40,15 +40,19 @@ static class Game
     {
         string error = Program.Tap(command, arg);
         Assert.True(error == null, error);
+        NoErrors();
     }
 
-    public static void Run(float seconds) { EngineHost.Run(seconds); }
+    public static void Run(float seconds) { EngineHost.Run(seconds); NoErrors(); }
+
+    static void NoErrors() { Assert.True(EngineHost.Errors.Count == 0, string.Join("; ", EngineHost.Errors)); }
 
     /// <summary>Runs until the condition holds, at most that long.</summary>
     public static void RunUntil(Func<bool> condition, float seconds = 30f)
     {
         for (int i = 0; i < seconds * 60 && !condition(); i++) EngineHost.Frame(1f / 60f);
         Assert.True(condition(), "not reached in " + seconds + " s");
+        NoErrors();
     }
 
     public static GameObject Obj(string name) { return EngineHost.Find(name); }

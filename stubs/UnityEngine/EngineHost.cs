@@ -28,6 +28,17 @@ namespace UnityEngine
 
         /// <summary>Where the screen lines go; null keeps the screen off.</summary>
         public static TextWriter Output;
+        /// <summary>The exceptions that the game's code threw, as Unity's console keeps them.</summary>
+        public static readonly List<string> Errors = new List<string>();
+
+        /// <summary>As Unity does, an exception in one call is logged and the game goes on.</summary>
+        public static void LogException(Exception e)
+        {
+            string where = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
+            Errors.Add(e.GetType().Name + " " + where);
+            Show("error " + e.GetType().Name + ": " + e.Message + " " + where);
+        }
+
         /// <summary>True once the game called Application.Quit.</summary>
         public static bool QuitRequested { get { return quit; } }
 
@@ -41,7 +52,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) Kill(go);
-            objects.Clear(); scripts.Clear(); toAwake.Clear(); toDestroy.Clear(); invokes.Clear();
+            objects.Clear(); scripts.Clear(); Errors.Clear(); toAwake.Clear(); toDestroy.Clear(); invokes.Clear();
             scenes.Clear(); prefabs.Clear();
             sceneToLoad = null; activeScene = ""; quit = false; fixedAccumulator = 0;
             Time.Restart();
@@ -152,7 +163,7 @@ namespace UnityEngine
             }
             if (m == null) return;
             try { m.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { LogException(e.InnerException); }
         }
 
         /// <summary>Sends a physics message to every script of the object, enabled or not.</summary>

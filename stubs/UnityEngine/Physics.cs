@@ -96,8 +96,11 @@ namespace UnityEngine
                     if (solid)
                         foreach (Collider c in all)
                             if (c.gameObject != rb.gameObject && !c.isTrigger && own.Overlaps(c, next) && !own.Overlaps(c, pos)) { blocker = c; break; }
-                    if (blocker == null) pos = next;
-                    else nowContacts.Add((own, blocker));
+                    if (blocker == null) { pos = next; continue; }
+                    // Blocked: it moves up to the blocker's face and stops there on this axis.
+                    nowContacts.Add((own, blocker));
+                    pos[axis] = step[axis] > 0 ? blocker.Min[axis] - own.Extents[axis] : blocker.Max[axis] + own.Extents[axis];
+                    rb.velocity[axis] = 0;
                 }
                 rb.transform.position = pos;
             }
