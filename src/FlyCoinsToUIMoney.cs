@@ -40,7 +40,8 @@ public class FlyCoinsToUIMoney : MonoBehaviour
             Img.color = new Color(1, 1, 1, Alpha);
             
             // OnlyFly makes Dob run once per coin. After that the coin drifts at a fifth of the
-            // speed until its parent is destroyed 0.1 s later.
+            // speed until it is destroyed 0.1 s later; the parent coin stays, so its achievement
+            // check in Money.Update still runs.
             if (OnlyFly == false && Alpha < 0.1f)
             {
                 Roditel.GetComponent<Money>().Dob();
@@ -55,6 +56,6 @@ public class FlyCoinsToUIMoney : MonoBehaviour
     /// </summary>
     private void Destroy()
     {
-        Destroy(Roditel);
+        Destroy(gameObject);
     }
 }

@@ -104,3 +104,249 @@ public class DrivingTests
         Assert.True(pc.CamToPlayer.Side);
     }
 }
+
+public class PickupTests
+{
+    [Fact]
+    public void Job14_CoinsFlyToTheCounterAndThreeInASecondMakeACombo()
+    {
+        StartLevel(1);
+        RunUntil(() => Int("Coins") >= 3, 4f);
+        Assert.Equal("3", Text("CoinsInGame"));
+        for (int i = 0; i < 3; i++) Assert.Equal(1, Int("1Collected" + i));
+        Run(2f);
+        Assert.Equal(4, Int("Coins"));
+        Assert.Equal("4", Text("CoinsInGame"));
+    }
+
+    [Fact]
+    public void Job14_AReplayHidesCollectedCoinsAndTwoHundredFiftyCoinsUnlockTheAchievement()
+    {
+        StartLevel(1, ("1Collected1", 1), ("Coins", 248));
+        Assert.NotNull(Obj("Coin0"));
+        Assert.Null(Obj("Coin1"));
+        Assert.Equal(3, Get<ResultsGame>("Results").AllMoneyToLevel);
+        RunUntil(() => Int("Coins") == 250, 4f);
+        Run(3.2f);
+        Assert.Equal(250, Int("Coins"));
+        Assert.Contains("ACHIEVEMENT_ID_250", SA.CrossPlatform.GameServices.UM_GameService.AchievementsClient.Unlocked);
+        Assert.Equal(1, Int("AcceptAchievement250"));
+    }
+
+    [Fact]
+    public void Job15_TheShieldAbsorbsTheStoneAndAHeadOnHitStillCostsTimeAndBreaksIt()
+    {
+        PlayerController pc = StartLevel(1);
+        Place(0, 21);
+        float helth = pc.UsedHelth, t0 = Time.time;
+        RunUntil(() => Obj("Stone") == null, 2f);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), -0.01f, 0.01f);
+        Assert.True(Anim("ShieldInUI", "Closed"));
+
+        pc = StartLevel(1);
+        Obj("Stone").transform.position = new Vector3(6, 26, 0);
+        Place(0, 21);
+        RunUntil(() => Shown("EffectShield"), 1f);
+        Place(0, 58);
+        helth = pc.UsedHelth; t0 = Time.time;
+        RunUntil(() => !Get<BoxCollider>("Player").enabled, 2f);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), 4.99f, 5.01f);
+        Assert.False(Shown("EffectShield"));
+        Assert.True(Shown("EffectShieldDestroy"));
+        Assert.True(Anim("ShieldInUI", "Closed"));
+    }
+
+    [Fact]
+    public void Job15_TheClockSlowsEnemiesAndHoldsTheTimer()
+    {
+        PlayerController pc = StartLevel(1);
+        Place(0, 29);
+        Run(0.7f);
+        Assert.Null(Obj("Clock"));
+        Run(1f);
+        float helth = pc.UsedHelth;
+        Assert.InRange(PlayerController.TimeFreezeForHour, 0.29f, 0.5f);
+        Transform platform = Obj("PlatformBody").transform;
+        float x = platform.position.x;
+        Run(0.5f);
+        Assert.InRange(System.Math.Abs(platform.position.x - x), 0.2f, 0.4f);
+        Assert.Equal(helth, pc.UsedHelth);
+        Run(2f);
+        Assert.Equal(1f, PlayerController.TimeFreezeForHour);
+        Assert.True(pc.UsedHelth < helth);
+    }
+
+    [Fact]
+    public void Job15_ABonusLifeAbsorbsAStoneAtNoCost()
+    {
+        PlayerController pc = StartLevel(1, ("FirstStart", 1), ("NumberUsedPlayer", 1), ("BuyTwoSkin", 1));
+        Obj("Shield").transform.position = new Vector3(6, 23, 0);
+        Place(0, 24);
+        float helth = pc.UsedHelth, t0 = Time.time;
+        RunUntil(() => Obj("Stone") == null, 2f);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), -0.01f, 0.01f);
+        Assert.True(Get<BoxCollider>("Player").enabled);
+
+        // Without a bonus life the stone hits.
+        pc = StartLevel(1);
+        Obj("Shield").transform.position = new Vector3(6, 23, 0);
+        Place(0, 24);
+        helth = pc.UsedHelth; t0 = Time.time;
+        RunUntil(() => !Get<BoxCollider>("Player").enabled, 2f);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), 4.99f, 5.01f);
+        Assert.NotNull(Obj("Stone"));
+    }
+}
+
+public class EnemyTests
+{
+    [Fact]
+    public void Job16_EnemiesMoveAndTurnAsTheirScriptsSay()
+    {
+        StartLevel(1);
+        string[] names = { "Laser", "PlatformBody", "SawBlade", "Stone", "Anchor", "Ruby" };
+        var before = new System.Collections.Generic.List<(Vector3, float)>();
+        foreach (string n in names) before.Add((Obj(n).transform.position, Obj(n).transform.eulerAngles.z));
+        Run(0.5f);
+        for (int i = 0; i < names.Length; i++)
+        {
+            Transform t = Obj(names[i]).transform;
+            Assert.True(t.position != before[i].Item1 || System.Math.Abs(t.eulerAngles.z - before[i].Item2) > 1f, names[i] + " did not move");
+        }
+    }
+
+    [Fact]
+    public void Job16_TheBulletTheLaserAndTheSawHurtTheCube()
+    {
+        PlayerController pc = StartLevel(1);
+        Vector3 bullet = Obj("Bullet").transform.position;
+        Assert.True(bullet.y < 30f);
+        Place(bullet.x, bullet.y - 1.5f);
+        float helth = pc.UsedHelth, t0 = Time.time;
+        Run(0.2f);
+        Assert.Null(Obj("Bullet"));
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), 4.99f, 5.01f);
+        Run(4f);
+
+        Transform laser = Obj("Laser").transform, target = Obj("LaserTarget").transform;
+        Vector3 onBeam = laser.position + (target.position - laser.position).normalized * 1.5f;
+        Place(onBeam.x, onBeam.y);
+        helth = pc.UsedHelth; t0 = Time.time;
+        EngineHost.Frame(1f / 60f);
+        Assert.False(Get<BoxCollider>("Player").enabled);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), 4.99f, 5.01f);
+        Run(4f);
+
+        Vector3 saw = Obj("SawBlade").transform.position;
+        Place(saw.x, saw.y - 0.5f);
+        helth = pc.UsedHelth; t0 = Time.time;
+        EngineHost.Frame(1f / 60f);
+        Assert.InRange(helth - pc.UsedHelth - (Time.time - t0), 2.99f, 3.01f);
+    }
+
+    [Fact]
+    public void Job17_TheGravityGateShowsItsButtonClosesTheGateAndPullsWithBoost()
+    {
+        PlayerController pc = StartLevel(1);
+        Place(0, 37);
+        RunUntil(() => Shown("GateButton"), 1f);
+        Assert.True(Get<Vorota>("Gate").StartBool);
+        Tap("Player.PointGravityGateVoid");
+        Assert.True(pc.GravityGateBool);
+        Assert.Equal(new Vector3(0, 45, 0), Obj("TargetAnchor").transform.position);
+        Run(0.2f);
+        Assert.True(Get<Rigidbody>("Player").velocity.magnitude > 8.5f);
+        RunUntil(() => !pc.GravityGateAllowedBool, 1f);
+        Assert.False(pc.GravityGateBool);
+        Assert.True(Anim("GateButton", "Ubr"));
+        RunUntil(() => Get<AudioSource>("Gate").clip.name == "GateSlam", 2f);
+        Assert.True(Vector3.Distance(Obj("GateSide1").transform.position, Obj("GateSide2").transform.position) < 1.1f);
+    }
+
+    [Fact]
+    public void Job18_TheOutOfReachGiftFliesToTheCubeOnlyWithinItsSecond()
+    {
+        StartLevel(1);
+        Place(0, 34);
+        RunUntil(() => Game.Player.NotAvailableGiftBool, 1f);
+        Assert.True(Anim("GiftButton", "Dob"));
+        Tap("Player.NotAvailabledGiftVoid");
+        RunUntil(() => Int("Coins") == 5, 2f);
+        Assert.Equal("5", Text("CoinsInGame"));
+        Assert.Equal(1, Int("11"));
+        Assert.Null(Obj("HiddenGift"));
+
+        StartLevel(1, ("11", 1));
+        Assert.Null(Obj("HiddenGift"));
+
+        StartLevel(1);
+        Place(0, 34);
+        RunUntil(() => Game.Player.NotAvailableGiftBool, 1f);
+        Run(1.1f);
+        Assert.True(Anim("GiftButton", "Ubr"));
+        Program.Tap("Player.NotAvailabledGiftVoid", null);
+        EngineHost.Errors.Clear();
+        Run(1f);
+        Assert.Equal(0, Int("Coins"));
+        Assert.Equal(0, Int("11"));
+    }
+
+    [Fact]
+    public void Job19_TheBossLevelHoldsTheTimerShowsTheBossAndAStoneCanBeSentBack()
+    {
+        PlayerController pc = StartLevel(36, ("Crystals", 10));
+        Assert.True(pc.BossBool);
+        Assert.False(Shown("ClockFreeze"));
+        Assert.Equal("Up", pc.NapravlenieString);
+        float helth = pc.UsedHelth;
+        RunUntil(() => Get<Boss>("Boss").Active, 2f);
+        Assert.True(Get<Boss>("Boss").SprBoss.enabled);
+        Assert.True(Anim("BossCameraPoint", "Boss"));
+        RunUntil(() => Anim("RevertStoneButton", "Dob"), 2f);
+        Tap("Player.RevertStoneToBoss");
+        Run(0.1f);
+        Assert.Null(Obj("BossStone"));
+        Assert.NotNull(Obj("FlyingStone(Clone)"));
+        Run(1f);
+        Assert.Equal(helth, pc.UsedHelth);
+        Assert.True(Get<BoxCollider>("Player").enabled);
+    }
+
+    [Fact]
+    public void Job19_ADamagingHitInTheBossLevelEndsTheRun()
+    {
+        StartLevel(36, ("Crystals", 10));
+        RunUntil(() => Shown("Results"), 4f);
+        Assert.False(Get<Boss>("Boss").Active);
+        Run(1.5f);
+        Assert.Equal("DEFEAT", Text("ResultText"));
+    }
+
+    [Fact]
+    public void Job20_TheFinishHidesTheControlsBrakesRunsTheCameraAndOpensTheResults()
+    {
+        PlayerController pc = StartLevel(1);
+        Assert.True(Get<Com.LuisPedroFonseca.ProCamera2D.ProCamera2D>("Main Camera").enabled);
+        Assert.Null(Obj("CameraStartTrigger"));
+        Place(0, 43);
+        Run(0.3f);
+        Assert.Equal(210f, Obj("RoadDecor").transform.position.y);
+        Place(-10, 57, 90);
+        RunUntil(() => pc.FinishBool, 3f);
+        Assert.False(Shown("LeftButton"));
+        Assert.False(Get<Menu>("Canvas").StartTimeInGameBool);
+        float helth = pc.UsedHelth;
+        Run(1f);
+        Assert.Equal(helth, pc.UsedHelth);
+        Assert.True(pc.SpeedForward < 8f);
+        RunUntil(() => Shown("Results"), 6f);
+        Assert.Equal(0f, pc.SpeedForward);
+        Run(1.5f);
+        Assert.Equal("CLEAR", Text("ResultText"));
+        Assert.Equal(1, Int("FinishedLevel1"));
+        Vector3 cam = Obj("Main Camera").transform.position;
+        Assert.Equal(-45f + 10f * 1080f / 1920f, cam.x, 2);
+        Run(2f);
+        Assert.Equal("MusicWin", Get<AudioSource>("MusicSource").clip.name);
+    }
+}

@@ -55,10 +55,11 @@ static class Game
         NoErrors();
     }
 
-    public static GameObject Obj(string name) { return EngineHost.Find(name); }
-    public static T Get<T>(string name) where T : class { return Obj(name).GetComponent<T>(); }
+    /// <summary>A live object of the scene, active; null once destroyed or hidden.</summary>
+    public static GameObject Obj(string name) { GameObject go = EngineHost.Find(name); return go != null && go.activeInHierarchy ? go : null; }
+    public static T Get<T>(string name) where T : class { return EngineHost.Find(name).GetComponent<T>(); }
     public static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
-    public static bool Shown(string name) { GameObject go = Obj(name); return go != null && go.activeInHierarchy; }
+    public static bool Shown(string name) { return Obj(name) != null; }
     public static bool Anim(string name, string state) { return Get<Animator>(name).GetCurrentAnimatorStateInfo(0).IsName(state); }
     public static int Int(string key) { return PlayerPrefs.GetInt(key); }
     public static PlayerController Player { get { return Get<PlayerController>("Player"); } }

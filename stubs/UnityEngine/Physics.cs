@@ -56,8 +56,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
-        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+        static List<(Collider, Collider)> triggers = new List<(Collider, Collider)>();
+        static List<(Collider, Collider)> contacts = new List<(Collider, Collider)>();
 
         static List<Collider> AllColliders()
         {
@@ -70,14 +70,14 @@ namespace UnityEngine
 
         internal static void Forget(GameObject go)
         {
-            triggers.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
-            contacts.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+            triggers.RemoveAll(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+            contacts.RemoveAll(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
         }
 
         internal static void Step(float dt)
         {
             List<Collider> all = AllColliders();
-            var nowContacts = new HashSet<(Collider, Collider)>();
+            var nowContacts = new List<(Collider, Collider)>();
             var bodies = new List<Rigidbody>();
             foreach (GameObject go in EngineHost.objects)
                 if (go.activeInHierarchy) { var rb = go.GetComponent<Rigidbody>(); if (rb != null) bodies.Add(rb); }
@@ -98,7 +98,7 @@ namespace UnityEngine
                             if (c.gameObject != rb.gameObject && !c.isTrigger && own.Overlaps(c, next) && !own.Overlaps(c, pos)) { blocker = c; break; }
                     if (blocker == null) { pos = next; continue; }
                     // Blocked: it moves up to the blocker's face and stops there on this axis.
-                    nowContacts.Add((own, blocker));
+                    if (!nowContacts.Contains((own, blocker))) nowContacts.Add((own, blocker));
                     pos[axis] = step[axis] > 0 ? blocker.Min[axis] - own.Extents[axis] : blocker.Max[axis] + own.Extents[axis];
                     rb.velocity[axis] = 0;
                 }
@@ -114,18 +114,19 @@ namespace UnityEngine
                 }
             contacts = nowContacts;
 
-            // Trigger overlaps between a body's collider and any other, one of them a trigger.
-            var nowTriggers = new HashSet<(Collider, Collider)>();
-            foreach (Rigidbody rb in bodies)
+            // Trigger overlaps between a body's collider and any other, one of them a trigger,
+            // in creation order; a pair of two bodies is taken once.
+            var nowTriggers = new List<(Collider, Collider)>();
+            for (int b = 0; b < bodies.Count; b++)
             {
-                Collider own = rb.GetComponent<Collider>();
+                Collider own = bodies[b].GetComponent<Collider>();
                 if (own == null || !own.Takes) continue;
                 foreach (Collider c in all)
                 {
-                    if (c.gameObject == rb.gameObject || !(own.isTrigger || c.isTrigger)) continue;
-                    if (!own.Overlaps(c, own.transform.position)) continue;
-                    var key = c.GetComponent<Rigidbody>() != null && c.GetHashCode() < own.GetHashCode() ? (c, own) : (own, c);
-                    nowTriggers.Add(key);
+                    if (c.gameObject == own.gameObject || !(own.isTrigger || c.isTrigger)) continue;
+                    Rigidbody other = c.GetComponent<Rigidbody>();
+                    if (other != null && bodies.IndexOf(other) < b) continue;
+                    if (own.Overlaps(c, own.transform.position)) nowTriggers.Add((own, c));
                 }
             }
             foreach (var pair in nowTriggers)
@@ -139,7 +140,7 @@ namespace UnityEngine
         {
             if (!pair.a.Takes || !pair.b.Takes) return;
             EngineHost.Send(pair.a.gameObject, message, pair.b);
-            if (pair.b.Takes && pair.a.Takes) EngineHost.Send(pair.b.gameObject, message, pair.a);
+            EngineHost.Send(pair.b.gameObject, message, pair.a);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
