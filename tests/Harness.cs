@@ -36,6 +36,14 @@ static class Game
         return Player;
     }
 
+    /// <summary>From wherever the cube is, on to the finish and the results with their triangles.</summary>
+    public static void Finish()
+    {
+        Place(-10, 57, 90);
+        RunUntil(() => Shown("Results"), 8f);
+        Run(3.5f);
+    }
+
     public static void Tap(string command, string arg = null)
     {
         string error = Program.Tap(command, arg);
