@@ -46,6 +46,7 @@ public static class Program
         GameObject go = EngineHost.Find(objectName);
         if (go == null) return "no object " + objectName;
         if (member == "SetActive") go.SetActive(bool.Parse(arg));
+        else if (!go.activeInHierarchy) return objectName + " is not on the screen";
         else if (!CallOn(go, member, arg)) return "no " + member + " on " + objectName;
         EngineHost.Frame(1f / 60f);
         return null;

@@ -390,7 +390,7 @@ public static class Scenes
         return go.AddComponent<T>();
     }
 
-    static GameObject Stone(Transform parent, string name, float x, float y)
+    static GameObject Stone(Transform parent, string name, float x, float y, bool spins = true)
     {
         var stone = Obj(name, parent, x, y, tag: "EnemyStone");
         var damage = stone.AddComponent<DamageEnemy>();
@@ -401,7 +401,7 @@ public static class Scenes
         damage.RoditelForDestroy = stone;
         damage.TimeToDestroyed = 0.5f;
         damage.SoundForDestroyed = Clip("SoundStoneDestroyed", 0.5f);
-        stone.AddComponent<StoneEnemy>().SpeedRotation = 2f;
+        if (spins) stone.AddComponent<StoneEnemy>().SpeedRotation = 2f;
         return stone;
     }
 
@@ -538,8 +538,9 @@ public static class Scenes
         if (bossLevel)
         {
             Trigger<TriggerPojavlenieBassa>(lv, "BossTrigger", 0, 8, 7, 1).BossScr = boss;
-            var bossStone = Stone(lv, "BossStone", 0, 16);
-            Trigger<RevertStoneBoss>(bossStone.transform, "RevertTrigger", 0, 13.5f, 7, 2).StoneFlyToBoss = Obj("FlyingStone", prefabs);
+            // Not spinning, so the revert trigger below it stays in the road.
+            var bossStone = Stone(lv, "BossStone", 0, 16, false);
+            Trigger<RevertStoneBoss>(bossStone.transform, "RevertTrigger", 0, 11, 7, 2).StoneFlyToBoss = Obj("FlyingStone", prefabs);
         }
         return root;
     }
