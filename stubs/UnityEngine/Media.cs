@@ -72,7 +72,7 @@ namespace UnityEngine
         Sprite current;
         public Color color = Color.white;
         public Vector2 size = new Vector2(1, 1);
-        public Sprite sprite { get { return current; } set { current = value; EngineHost.Show("sprite " + name + " = " + (value ? value.name : "none")); } }
+        public Sprite sprite { get { return current; } set { if (current != value) EngineHost.Show("sprite " + name + " = " + (value ? value.name : "none")); current = value; } }
     }
 
     public class LineRenderer : Renderer
