@@ -31,10 +31,7 @@ public class Ads : MonoBehaviour
 
     public void ShowRewardBasedVideo()
     {
-        if (rewardBasedVideo.IsLoaded())
-        {
-            rewardBasedVideo.Show();
-        }
+        rewardBasedVideo.Show();
     }
 
     public void RequestRegularAd()
@@ -44,9 +41,6 @@ public class Ads : MonoBehaviour
 
     public void ShowRegularAd()
     {
-        if (interstitialAd.IsLoaded())
-        {
-            interstitialAd.Show();
-        }
+        interstitialAd.Show();
     }
 }

@@ -5,31 +5,32 @@ using UnityEngine;
 
 namespace AdsSdk
 {
-    public class RewardedVideo
+    public abstract class Ad
     {
         bool loaded;
-        public event Action OnRewarded;
         public void Load(string adUnitId) { loaded = true; }
         public bool IsLoaded() { return loaded; }
         public void Show()
         {
             if (!loaded) return;
             loaded = false;
+            Watched();
+        }
+        protected abstract void Watched();
+    }
+
+    public class RewardedVideo : Ad
+    {
+        public event Action OnRewarded;
+        protected override void Watched()
+        {
             EngineHost.Show("ad rewarded video watched");
             OnRewarded?.Invoke();
         }
     }
 
-    public class Interstitial
+    public class Interstitial : Ad
     {
-        bool loaded;
-        public void Load(string adUnitId) { loaded = true; }
-        public bool IsLoaded() { return loaded; }
-        public void Show()
-        {
-            if (!loaded) return;
-            loaded = false;
-            EngineHost.Show("ad interstitial shown");
-        }
+        protected override void Watched() { EngineHost.Show("ad interstitial shown"); }
     }
 }

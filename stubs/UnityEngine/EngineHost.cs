@@ -191,13 +191,11 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
                 go.transform.parent?.children.Remove(go.transform);
-                foreach (Component c in go.components) c.destroyed = true;
-                go.destroyed = true;
-                objects.Remove(go);
+                MarkDestroyed(go);
+                objects.RemoveAll(o => o.destroyed);
                 scripts.RemoveAll(s => s.destroyed);
-                Physics.Forget(go);
+                Physics.Forget();
             }
             else if (obj is Component c)
             {
@@ -205,6 +203,13 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 if (c is MonoBehaviour mb) scripts.Remove(mb);
             }
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
+            foreach (Component c in go.components) c.destroyed = true;
+            go.destroyed = true;
         }
 
         internal static void LoadScene(string name) { sceneToLoad = name; }

@@ -67,10 +67,11 @@ namespace UnityEngine
             return all;
         }
 
-        internal static void Forget(GameObject go)
+        /// <summary>Drops the pairs of destroyed colliders.</summary>
+        internal static void Forget()
         {
-            triggers.RemoveAll(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
-            contacts.RemoveAll(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+            triggers.RemoveAll(p => !p.Item1 || !p.Item2);
+            contacts.RemoveAll(p => !p.Item1 || !p.Item2);
         }
 
         internal static void Step(float dt)
@@ -131,7 +132,7 @@ namespace UnityEngine
             foreach (var pair in nowTriggers)
                 if (!triggers.Contains(pair)) SendBoth(pair, "OnTriggerEnter");
             foreach (var pair in triggers)
-                if (!nowTriggers.Contains(pair) && pair.Item1.Takes && pair.Item2.Takes) SendBoth(pair, "OnTriggerExit");
+                if (!nowTriggers.Contains(pair)) SendBoth(pair, "OnTriggerExit");
             triggers = nowTriggers;
         }
 
