@@ -1,7 +1,7 @@
 // The start: does the engine's part. It builds the scenes, runs frames, and passes typed
 // commands as taps; the screen's lines go to standard output.
 //   OBJECT.Method [arg]   a tap on a button that calls that method (then one frame runs)
-//   OBJECT.field value    a drag that sets a value (a slider's value)
+//   OBJECT.field value    a drag that sets a value (a slider's value, which fires its event)
 //   wait SECONDS          the game runs that long in frames of 1/60 s
 //   prefs                 prints every PlayerPrefs key and value
 using System;
@@ -63,10 +63,10 @@ public static class Program
                 catch (TargetInvocationException e) { EngineHost.LogException(e.InnerException); }
                 return true;
             }
-            FieldInfo f = c.GetType().GetField(member);
-            if (f != null && arg != null)
+            PropertyInfo p = c.GetType().GetProperty(member);
+            if (p != null && arg != null)
             {
-                f.SetValue(c, Convert.ChangeType(arg, f.FieldType, CultureInfo.InvariantCulture));
+                p.SetValue(c, Convert.ChangeType(arg, p.PropertyType, CultureInfo.InvariantCulture));
                 return true;
             }
         }

@@ -123,6 +123,10 @@ public static class Scenes
         var pauseWindow = Anim("PauseWindow", canvas, false).gameObject;
         settings.MusicSliderInGame = Add<Slider>("MusicSliderInGame", pauseWindow.transform);
         settings.SoundSliderInGame = Add<Slider>("SoundSliderInGame", pauseWindow.transform);
+        settings.MusicSlider.onValueChanged.AddListener(v => settings.ChangeMusicVolume(false));
+        settings.SoundSlider.onValueChanged.AddListener(v => settings.ChangeSoundVolume(false));
+        settings.MusicSliderInGame.onValueChanged.AddListener(v => settings.ChangeMusicVolume(true));
+        settings.SoundSliderInGame.onValueChanged.AddListener(v => settings.ChangeSoundVolume(true));
         settings.RoditelAllText = canvasGo;
         settings.FontForLanguage = new[] { new Font("FontEnglish"), new Font("FontRussian"), new Font("FontSpanish"), new Font("FontGerman") };
         settings.NameAllLanguage = new[] { "English", "Русский", "Español", "Deutsch" };

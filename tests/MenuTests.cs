@@ -108,12 +108,10 @@ public class MenuTests
         Assert.Equal("SPIELEN", Text("PlayText"));
 
         Tap("MusicSlider.value", "0.4");
-        Tap("Settings.ChangeMusicVolume", "false");
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("VolumeMusic"));
         Assert.Equal(0.4f, Get<UnityEngine.UI.Slider>("MusicSliderInGame").value);
         Assert.Equal(0.4f, Get<AudioSource>("MusicSource").volume);
         Tap("SoundSlider.value", "0.2");
-        Tap("Settings.ChangeSoundVolume", "false");
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("VolumeSounds"));
         Assert.Equal(0.2f, Get<AudioSource>("SoundSource1").volume);
         Assert.Equal(0.2f, Get<UnityEngine.UI.Slider>("SoundSliderInGame").value);
@@ -122,6 +120,18 @@ public class MenuTests
         Run(0.6f);
         Assert.False(Shown("SettingsWindow"));
         Assert.True(Shown("MainMenu"));
+    }
+
+    [Fact]
+    public void Job4_AVolumeDraggedOnThePauseWindowIsSavedAndApplied()
+    {
+        StartLevel(1);
+        Tap("Canvas.Pause", "true");
+        Assert.True(Shown("MusicSliderInGame"));
+        Tap("MusicSliderInGame.value", "0.6");
+        Assert.Equal(0.6f, PlayerPrefs.GetFloat("VolumeMusic"));
+        Assert.Equal(0.6f, Get<UnityEngine.UI.Slider>("MusicSlider").value);
+        Assert.Equal(0.6f, Get<AudioSource>("MusicSource").volume);
     }
 }
 

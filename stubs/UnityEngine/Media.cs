@@ -119,9 +119,17 @@ namespace UnityEngine.UI
         public Sprite sprite { get { return current; } set { if (current != value) EngineHost.Show("sprite " + name + " = " + (value ? value.name : "none")); current = value; } }
     }
 
+    // A change of value, by a drag or from a script, fires onValueChanged, as Unity's slider does.
     public class Slider : Behaviour
     {
-        public float value;
+        float current;
+        public SliderEvent onValueChanged = new SliderEvent();
+        public float value
+        {
+            get { return current; }
+            set { if (current == value) return; current = value; onValueChanged.Invoke(value); }
+        }
+        public class SliderEvent : UnityEngine.Events.UnityEvent<float> { }
     }
 
     public class Button : Behaviour { }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Time, scenes, Resources, PlayerPrefs (kept in a text file),
-// Debug, Application, Screen and the Inspector attributes.
+// Debug, Application, Screen, the Inspector attributes and the UI's events.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -114,5 +114,12 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent { }
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> calls;
+        public void AddListener(UnityAction<T0> call) { calls += call; }
+        public void Invoke(T0 arg0) { calls?.Invoke(arg0); }
+    }
 }
