@@ -52,6 +52,7 @@ using System.Collections; using System.Collections.Generic; using UnityEngine; u
         // Until FirstOpenedWindow is saved, the game starts in settings; ExitSettings then leads
         // into the shop tutorial.
         if (PlayerPrefs.GetInt("FirstOpenedWindow") != 1) { MenuToSettings(); }
+        NoOtnimCrystals = false; // Бесплатный запуск только для уровня, перезапущенного выше
         PlayerController.TimeFreezeForHour = 1;
         Debug.Log("Первый триггер PovorotWay должен быть ближе к повороту чем все остальные триггеры т.к. это требуется для туториала. ЭТО ОБЯЗАТЕЛЬНОЕ УСЛОВИЕ расстояние от угла поворота до триггера по Y должна быть 7.5f");
         SM.SoundMotorPlayer.Stop();

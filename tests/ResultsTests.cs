@@ -83,7 +83,7 @@ public class RetryTests
     [Fact]
     public void Job22_APaidRetryTakesOneCrystalOnceAndTheNextLevelThreeAndShortOpensTheWindow()
     {
-        StartLevel(3, ("Crystals", 5));
+        StartLevel(3, ("Crystals", 5), ("Level1", 3), ("Level2", 3), ("FinishedLevel1", 1), ("FinishedLevel2", 1));
         Finish();
         Tap("Results.ReloadLevelGame", "0");
         Tap("Results.ReloadLevelGame", "0");
@@ -92,6 +92,17 @@ public class RetryTests
         Assert.Equal(3, Int("ReloadLevel"));
         Assert.Equal(1, Int("Crystals"));
         Assert.NotNull(Obj("Level(Clone)"));
+        // The free start covers only the retried level: back in the menu, level 4 is paid again
+        Run(6f);
+        Finish();
+        Tap("Results.ExitToMenu");
+        Run(2f);
+        Tap("Canvas.MenuToSelectedLevel");
+        Run(1f);
+        Tap("Canvas.PlaySelectedGame", "4");
+        Assert.True(Shown("WindowNoCrystal"));
+        Assert.Equal(1, Int("Crystals"));
+        Assert.Null(Obj("Level(Clone)"));
 
         StartLevel(3, ("Crystals", 6));
         Finish();
