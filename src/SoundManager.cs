@@ -383,6 +383,9 @@ public class SoundManager : MonoBehaviour
                     else//Если нужно воспроизвести рандомную музыку
                     {
 
+                        // AllMusic must not be empty, otherwise indexing with 0 throws.
+                        int Rnd = UnityEngine.Random.Range(0, AllMusic.Length);//Рандомизируем номер мелодии
+
                         if (SavenewMusic)
                         {
 
@@ -390,23 +393,18 @@ public class SoundManager : MonoBehaviour
                             {
 
                                 TekNumberMusic += 1; // Добавляем мелодию в массив существующих
-                                // NeedMusic is null in this branch, so the history stores null,
-                                // not the random clip.
-                                BackMusic[TekNumberMusic] = NeedMusic; // Задаем ее
+                                BackMusic[TekNumberMusic] = AllMusic[Rnd]; // Задаем ее
 
                             }
                             else // Если массив предыдущих мелодий был закончен
                             {
 
-                                BackMusic[0] = NeedMusic; // Сохраняем самую первую
+                                BackMusic[0] = AllMusic[Rnd]; // Сохраняем самую первую
                                 TekNumberMusic = 0; // Номер мелодии ставим равной первому в очереди
 
                             }
 
                         }
-
-                        // AllMusic must not be empty, otherwise indexing with 0 throws.
-                        int Rnd = UnityEngine.Random.Range(0, AllMusic.Length);//Рандомизируем номер мелодии
 
                         AudioSourceMusic.clip = AllMusic[Rnd]; //Устанавливаем случайную мелодию
 

@@ -202,23 +202,12 @@ public class SoundAndServicesTests
     [Fact]
     public void Job25_MusicFadesInRandomTracksKeepsHistoryForWinAndBackAndTheMotorFades()
     {
-        Launch(("FirstOpenedWindow", 1));
+        Launch(("FirstOpenedWindow", 1), ("ShowTutorial", 1), ("TutorialForInGame", 1));
         SoundManager sm = Get<SoundManager>("SoundManager");
         AudioSource music = Get<AudioSource>("MusicSource");
-        Assert.Contains(music.clip, sm.AllMusic);
+        AudioClip launchTrack = music.clip;
+        Assert.Contains(launchTrack, sm.AllMusic);
         Assert.Equal(1f, music.volume);
-        Tap("SoundManager.MusicToWin");
-        Run(0.3f);
-        Assert.InRange(music.volume, 0.1f, 0.9f);
-        Run(2f);
-        Assert.Equal("MusicWin", music.clip.name);
-        Assert.Equal(1f, music.volume);
-        Tap("SoundManager.ChangeMusicVoid", "true");
-        Run(2f);
-        Assert.Contains(music.clip, sm.AllMusic);
-        Tap("SoundManager.BackMusicTrack");
-        Run(2f);
-        Assert.Equal("MusicWin", music.clip.name);
 
         Tap("ButtonSound.Click");
         Assert.Contains(Enumerable.Range(1, 4), i => Get<AudioSource>("SoundSource" + i).isPlaying && Get<AudioSource>("SoundSource" + i).clip.name == "ButtonClick");
@@ -230,6 +219,24 @@ public class SoundAndServicesTests
         Assert.InRange(motor.volume, 0f, 0.5f);
         Run(1f);
         Assert.Equal(1f, motor.volume);
+        Run(0.7f);
+        Assert.InRange(music.volume, 0.1f, 0.9f);
+        Run(3f);
+        AudioClip levelTrack = music.clip;
+        Assert.Contains(levelTrack, sm.AllMusic);
+
+        Finish();
+        Assert.Equal("MusicWin", music.clip.name);
+        Run(12f);
+        // A random pick can no longer pass for a track of the history
+        sm.AllMusic = new[] { AudioClip.Create("OtherTrack", 44100 * 60, 1, 44100, false) };
+        foreach (AudioClip back in new[] { sm.MusicWin, levelTrack, launchTrack })
+        {
+            Tap("SoundManager.BackMusicTrack");
+            Run(2f);
+            Assert.Equal(back, music.clip);
+            Assert.Equal(1f, music.volume);
+        }
     }
 
     [Fact]
