@@ -281,8 +281,13 @@ public class TutorialPauseExitTests
         Place(0, 40);
         RunUntil(() => Time.timeScale == 0f);
         Assert.True(Anim("Tutorial", "TutorForTurn"));
+        Assert.False(Shown("HandTurn"));
+        Run(3.1f);
+        Assert.True(Anim("TurnButton", "Dob"));
+        Assert.True(Shown("HandTurn"));
         Tap("Player.PointOporaPovorot");
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(Anim("HandTurn", "Closed"));
         Assert.Equal(1, Int("TutorialForInGame"));
     }
 
