@@ -299,8 +299,8 @@ public class ResultsGame : MonoBehaviour
         {
             if(ForNextLevel == 1)
             {
-                // NextLevelBool is never cleared, and ReloadLevel reads it to add 1 to
-                // LevelInProcess.
+                // ReloadLevel reads NextLevelBool to add 1 to LevelInProcess; it is cleared when
+                // the crystals fall short, so a later retry stays on this level.
                 NextLevelBool = true;
             }
             // Levels 1 and 2 are free. They only count toward the ad cap.
@@ -438,6 +438,7 @@ public class ResultsGame : MonoBehaviour
                 else//Если не хватает кристаллов
                 {
                     NoCrystalls.SetActive(true);//Активируем плашку не хватающую кристаллов
+                    NextLevelBool = false;
                     // Enables the Image on the dialog parent so it catches clicks meant for the
                     // menu underneath.
                     RoditelDialogWindow.enabled = true;//Включаем компонент "Image" у родителя диалогового окна, что бы не нажать что то из первого слоя(UI menu)

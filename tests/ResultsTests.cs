@@ -119,6 +119,18 @@ public class RetryTests
         Run(3f);
         Assert.True(Shown("Results"));
         Assert.Equal(-1, Int("ReloadLevel"));
+
+        // Too few crystals for the next level, then a retry: it stays on this level
+        StartLevel(3, ("Crystals", 4));
+        Finish();
+        Tap("Results.ReloadLevelGame", "1");
+        Assert.True(Shown("NoCrystalsWindow"));
+        Tap("NoCrystalsWindow.SetActive", "false");
+        Tap("Results.ReloadLevelGame", "0");
+        Assert.True(Anim("AnimMinus1", "Play"));
+        Run(2.5f);
+        Assert.Equal(3, Int("LevelInProcess"));
+        Assert.Equal(0, Int("Crystals"));
     }
 
     [Fact]
