@@ -94,9 +94,8 @@ public class ResultsGame : MonoBehaviour
         }
         // Example: 3 of 4 coins gives 75, which is two triangles. With AllMoneyToLevel 0 this is
         // 0/0, NaN, so every branch fails and no triangle is set.
-        float d = (100f / AllMoneyToLevel) * CollectedMoney;//если собранны все монеты, загорится 3 звезды
-        // An exact float comparison. All coins gives (100f/n)*n, which can differ slightly from
-        // 100 for some n and then drop to the two-triangle branch.
+        float d = 100f * CollectedMoney / AllMoneyToLevel;//если собранны все монеты, загорится 3 звезды
+        // An exact float comparison. All coins gives 100f*n/n, which is exactly 100.
         if (d == 100)                                                                               //Треугольник анимируется в 1 измерении и вконце меняется на звезду
         {                                                                                           //если хотя бы 1 треугольник не зажжен в игроке, треугольник анимируется и рисуется звезда
             for (int i = 0; i < 3; i++)

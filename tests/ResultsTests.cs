@@ -21,6 +21,12 @@ public class RatingTests
         Assert.True(Shown("ButtonNextLevel"));
         Assert.Contains(AnalyticsSdk.EventLog.Sent, e => e.StartsWith("time_in_level level=1 seconds="));
         Assert.Contains("tries_for_three_triangles level=1 tries=1", AnalyticsSdk.EventLog.Sent);
+
+        // A level of 45 coins, all collected, gives three triangles too
+        StartLevel(1, Enumerable.Range(0, 45).Select(i => ("1Collected" + i, (object)1)).ToArray());
+        Get<ResultsGame>("Results").AllMoneyToLevel = 45;
+        Finish();
+        Assert.Equal(3, Int("Level1"));
     }
 
     [Fact]
