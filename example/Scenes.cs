@@ -519,7 +519,7 @@ public static class Scenes
         saw.Distance = 0.5f;
         saw.UsedSpeedForward = 80f;
         saw.Tr.gameObject.AddComponent<GateLightingAttack>().AttackHelth = 3;
-        Obj("Ruby", lv, 9, 10).AddComponent<RubyRotation>().rotSpeed = 0.5f;
+        Obj("Ruby", lv, 9, 10).AddComponent<RubyRotation>().rotSpeed = 90f;
 
         Trigger<TriggerNewRoad>(lv, "NewRoadTrigger", 0, 44, 7, 1).Road = Obj("RoadDecor", lv, 0, 60);
         var checkpoint = Trigger<Respawn>(lv, "Checkpoint", 0, 48.5f, 7, 5);

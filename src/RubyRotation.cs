@@ -10,7 +10,7 @@ public class RubyRotation : MonoBehaviour
     }
     private void Update()
     {
-        // Degrees added each frame are rotSpeed times Time.fixedTime.
-        transform.Rotate(Vector3.forward * rotSpeed * Time.fixedTime);
+        // Turns rotSpeed degrees per second.
+        transform.Rotate(Vector3.forward * rotSpeed * Time.deltaTime);
     }
 }

@@ -213,6 +213,11 @@ public class EnemyTests
             Transform t = Obj(names[i]).transform;
             Assert.True(t.position != before[i].Item1 || System.Math.Abs(t.eulerAngles.z - before[i].Item2) > 1f, names[i] + " did not move");
         }
+        // The ruby turns at a steady speed: as far in a later half second as in the first
+        Transform ruby = Obj("Ruby").transform;
+        float z = ruby.eulerAngles.z;
+        Run(0.5f);
+        Assert.Equal((z - before[5].Item2 + 360f) % 360f, (ruby.eulerAngles.z - z + 360f) % 360f, 1);
     }
 
     [Fact]
