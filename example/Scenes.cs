@@ -215,7 +215,7 @@ public static class Scenes
         bossStartScr.NapravlenieString = "Up";
         bossStartScr.LeftWall = Obj("BossLeftWall", bossStart.transform, -4, 0).transform;
         bossStartScr.RightWall = Obj("BossRightWall", bossStart.transform, 4, 0).transform;
-        bossStartScr.FirstPointOpora = Obj("BossRoad", bossStart.transform);
+        bossStartScr.FirstPointOpora = Obj("BossAnchor", bossStart.transform, -5.5f, 51.5f);
         menu.TriggerForLevelBoss = bossStart;
 
         // Shop: gift, skins, windows
@@ -433,6 +433,7 @@ public static class Scenes
         first.First = true;
         first.PointRespaun = Obj("RespawnStart", lv, 0, 0).transform;
         first.FirstPointOpora = anchor;
+        first.gameObject.SetActive(!bossLevel); // level 36 gets its first anchor from the scene's boss start trigger
 
         Trigger<TriggerStartLookAtCamera>(lv, "CameraStartTrigger", 0, 9, 7, 1).ProCameraScr = proCamera;
         Trigger<TutorialForInGame>(lv, "TutorialTrigger", 0, 12, 7, 1);

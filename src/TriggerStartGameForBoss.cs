@@ -43,7 +43,8 @@ public class TriggerStartGameForBoss : MonoBehaviour
             PC.RightWallForAnchor = RightWall.position;
             // The player has to get its first anchor point here, since nothing else hands it over
             // at scene start.
-            PC.VyravnivanieVector = FirstPointOpora.transform;
+            PC.PointOpora = FirstPointOpora;
+            PC.VyravnivanieVector = transform;
             
             PC.NewAngleLeft = LeftSideButton;
             PC.NewAngleRight = RightSideButton;

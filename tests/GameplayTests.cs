@@ -303,6 +303,8 @@ public class EnemyTests
         Assert.True(pc.BossBool);
         Assert.False(Shown("ClockFreeze"));
         Assert.Equal("Up", pc.NapravlenieString);
+        Assert.Same(Obj("BossAnchor"), pc.PointOpora);
+        Assert.Same(Obj("BossStartTrigger").transform, pc.VyravnivanieVector);
         float helth = pc.UsedHelth;
         RunUntil(() => Get<Boss>("Boss").Active, 2f);
         Assert.True(Get<Boss>("Boss").SprBoss.enabled);
