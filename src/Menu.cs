@@ -45,10 +45,11 @@ using System.Collections; using System.Collections.Generic; using UnityEngine; u
 
         // ReloadLevel picks the start mode: -1 opens the main menu, -2 returns straight to level
         // selection, and any other value is a level number that is launched at once, with the menu
-        // hidden and input blocked.
+        // hidden and input blocked; if it cannot be paid for, the no-crystal window opens instead
+        // and input stays free, so its "Yes" can open the shop.
         if (PlayerPrefs.GetInt("ReloadLevel") == -1) { UsedTime = PC.TimeAnimationButtonPlay; UsedTimeShop = PC.TimeAnimationButtonPlay * UnityEngine.Random.Range(2f, 3f); OpenClosedLevels(); Animations[1].Play("Open"); ZatemnenieAnim.Play("Open"); Animations[4].Play("Show"); Invoke("DeactZatemnenie", 1); }
         else if (PlayerPrefs.GetInt("ReloadLevel") == -2) { UsedTime = PC.TimeAnimationButtonPlay; UsedTimeShop = PC.TimeAnimationButtonPlay * UnityEngine.Random.Range(2f, 3f); SelectNewMus.Start(); SelectNewMus.ChangeMusic(); OpenClosedLevels(); ZatemnenieAnim.Play("Open"); Invoke("DeactZatemnenie", 1); TotalItems.Play("Open"); Animations[4].Play("Show"); SelectedWindowText.text = (SelectedWindowLevels + 1).ToString() + "/3"; WindowsLevels[SelectedWindowLevels].Play("Open"); Animations[2].gameObject.SetActive(true); Animations[2].Play("Open"); WindowsLevels[SelectedWindowLevels].Play("Open"); }
-        else { OpenClosedLevels(); TotalItems.gameObject.SetActive(false); PanelShopAnim.gameObject.SetActive(false); ZatemnenieAnim.gameObject.SetActive(false); PlaySelectedGame(PlayerPrefs.GetInt("ReloadLevel")); Animations[0].GetComponent<Image>().color = new Color32(0, 0, 0, 255); NoAction = true; }
+        else { OpenClosedLevels(); TotalItems.gameObject.SetActive(false); PanelShopAnim.gameObject.SetActive(false); ZatemnenieAnim.gameObject.SetActive(false); PlaySelectedGame(PlayerPrefs.GetInt("ReloadLevel")); Animations[0].GetComponent<Image>().color = new Color32(0, 0, 0, 255); NoAction = !WindowNoCrystal.activeSelf; }
         // Until FirstOpenedWindow is saved, the game starts in settings; ExitSettings then leads
         // into the shop tutorial.
         if (PlayerPrefs.GetInt("FirstOpenedWindow") != 1) { MenuToSettings(); }
