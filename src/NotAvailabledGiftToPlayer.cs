@@ -56,6 +56,7 @@ public class NotAvailabledGiftToPlayer : MonoBehaviour
                 // The gift is marked as taken so it will not appear again in this level.
                 PlayerPrefs.SetInt(PlayerPrefs.GetInt("LevelInProcess").ToString() + NumberGifts.ToString(),1);
                 SM.PlaySounds(SM.SoundReceivingGiftInGame);
+                Run = false;
                 Destroy(gameObject);
             }
         }

@@ -16,7 +16,7 @@ public class RotationPointOpora : MonoBehaviour
 
         // Rotates about the object's own forward axis; the factor 10 means SpeedRotation 3 gives
         // 30 degrees per second.
-        Tr.Rotate(Tr.forward * (SpeedRotation * 10f * Time.deltaTime));
+        Tr.Rotate(Vector3.forward * (SpeedRotation * 10f * Time.deltaTime));
 
 	}
 }
