@@ -321,8 +321,8 @@ public class PlayerController : MonoBehaviour
             TutorialToStone = true;
         }
 
-        beamEnd = (GameObject)Instantiate(beamEndPrefab, new Vector3(10000, 10000, 10000), Quaternion.identity);
-        beam = (GameObject)Instantiate(beamLineRendererPrefab, new Vector3(10000, 10000, 10000), Quaternion.identity);
+        beamEnd = Instantiate(beamEndPrefab, new Vector3(10000, 10000, 10000), Quaternion.identity);
+        beam = Instantiate(beamLineRendererPrefab, new Vector3(10000, 10000, 10000), Quaternion.identity);
         line = beam.GetComponent<LineRenderer>();
     }
 

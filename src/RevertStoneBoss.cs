@@ -12,7 +12,7 @@ public class RevertStoneBoss : MonoBehaviour
 
     void Start()
     {
-        RoditelTr = transform.parent.transform;
+        RoditelTr = transform.parent;
     }
 
     private void OnTriggerEnter(Collider other) 
