@@ -925,7 +925,6 @@ public class PlayerController : MonoBehaviour
             PlayerAnimator.Play("PlayerHit(" + UsedNumberPlayer + ")");
             BreckSpeed = true;
             UsedSpeedForward = 0;
-            UsedSpeedForward = 0;
             UsedSpeedUskorenija = 0;
             DeactGravityLineRendererVoid();
             // A pending gravity gate is dropped so its button does not stay up after respawn.
