@@ -68,10 +68,9 @@ public class LeaderBoards : MonoBehaviour
         {
             score += PlayerPrefs.GetInt("Level" + i);       //Я проверяю сколько всего крутящихся треугольников.
         }                                                               //У игроки им пройденных уровней на аккаунте
-        string id = NameleaderboardId;
         int nextScore = 0;
         // The callback does nothing on failure, so a failed submit is not retried.
-        board.SubmitScore(id, score, nextScore, (result) =>
+        board.SubmitScore(NameleaderboardId, score, nextScore, (result) =>
         {
             if (result.IsSucceeded)
             {
@@ -84,8 +83,7 @@ public class LeaderBoards : MonoBehaviour
         if (Auth.GoodAuth)
         {
             UM_iLeaderboardsClient board = UM_GameService.LeaderboardsClient;
-            string id = NameleaderboardId;
-            board.ShowUI(id, (result) =>
+            board.ShowUI(NameleaderboardId, (result) =>
             {
                 if (result.IsSucceeded)
                 {
