@@ -803,7 +803,7 @@ public class PlayerController : MonoBehaviour
     /// Handles every source of damage; the method name aside, it respawns only when Damage ends up
     /// true.
     /// </summary>
-    public void RespawnPlayer(int Helth, string TypeEnemy, GameObject EnemyGo)
+    public void RespawnPlayer(int HelthDamage, string TypeEnemy, GameObject EnemyGo)
     {
         bool Damage = false;
 
@@ -816,7 +816,7 @@ public class PlayerController : MonoBehaviour
             if ((TypeEnemy == "Wall") || (TypeEnemy == "Laser"))
             {
                 // минус жизни
-                UsedHelth -= Helth;
+                UsedHelth -= HelthDamage;
                 Damage = true;
                 UsedBonusLifes = BonusLifes;
             }
@@ -838,7 +838,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else
                 {
-                    UsedHelth -= Helth;
+                    UsedHelth -= HelthDamage;
                     Damage = true;
                     UsedBonusLifes = BonusLifes;
                 }
@@ -856,7 +856,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else
                 {
-                    UsedHelth -= Helth;
+                    UsedHelth -= HelthDamage;
                     Damage = true;
                     UsedBonusLifes = BonusLifes;
                 }
@@ -868,7 +868,7 @@ public class PlayerController : MonoBehaviour
             // bullets, which it fully absorbs.
             if ((TypeEnemy == "Wall") || (TypeEnemy == "Laser"))
             {
-                UsedHelth -= Helth;
+                UsedHelth -= HelthDamage;
                 Damage = true;
                 ShieldBool = false;
                 EffectShield.SetActive(false);
